@@ -105,10 +105,6 @@ public class GamePlayUIManager : MonoBehaviour {
 		PGame.Restart.onClick.AddListener (Restart);
 		PGame.Home.onClick.AddListener (BacktoHome);
 		RUs.Yes.onClick.AddListener (RateUsFunction);
-		// AllLC buttons were already hooked above, so these two calls add a second listener to
-		// each and the handlers run twice per click.
-		AllLC.Home.onClick.AddListener (BacktoHome);
-		AllLC.RateUs.onClick.AddListener (RateUsFunction);
 		// A missing "Control" key reads as 0, which matches no case and leaves the controls
 		// unchanged.
 		ChangeControls (PlayerPrefs.GetInt("Control"));
