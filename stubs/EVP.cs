@@ -10,9 +10,9 @@ namespace EVP
         public float steerInput, throttleInput, brakeInput, handbrakeInput;
         /// <summary>Metres a second along the heading, forward positive.</summary>
         public float speed;
-        public float topSpeed = 10f, acceleration = 5f, braking = 10f, rollingDrag = 2f;
+        const float TopSpeed = 10f, Acceleration = 5f, Braking = 10f, RollingDrag = 2f;
         /// <summary>Degrees of heading per metre driven at full steer.</summary>
-        public float turnRate = 4f;
+        const float TurnRate = 4f;
 
         void FixedUpdate()
         {
@@ -22,10 +22,10 @@ namespace EVP
                 return;
             }
             float dt = Time.deltaTime;
-            speed = Toward(speed, throttleInput * topSpeed, acceleration * Mathf.Abs(throttleInput) * dt);
-            float stopping = Math.Max(brakeInput, handbrakeInput) * braking + (throttleInput == 0f ? rollingDrag : 0f);
+            speed = Toward(speed, throttleInput * TopSpeed, Acceleration * Mathf.Abs(throttleInput) * dt);
+            float stopping = Math.Max(brakeInput, handbrakeInput) * Braking + (throttleInput == 0f ? RollingDrag : 0f);
             speed = Toward(speed, 0f, stopping * dt);
-            transform.Rotate(new Vector3(0f, steerInput * turnRate * speed * dt, 0f));
+            transform.Rotate(new Vector3(0f, steerInput * TurnRate * speed * dt, 0f));
             transform.position = transform.position + transform.forward * (speed * dt);
         }
 

@@ -4,8 +4,8 @@ using UnityEngine;
 
 public class SteeringWheel : MonoBehaviour
 {
-    public float maximumSteeringAngle = 200f;
+    const float MaximumSteeringAngle = 200f;
     public float angle;
 
-    public float GetClampedValue() => Mathf.Clamp(angle / maximumSteeringAngle, -1f, 1f);
+    public float GetClampedValue() => Mathf.Clamp(angle / MaximumSteeringAngle, -1f, 1f);
 }

@@ -77,7 +77,7 @@ namespace UnityEngine
         public static void DeleteAll() => prefs.Clear();
     }
 
-    public enum KeyCode { None, Return, LeftControl, RightControl }
+    public enum KeyCode { Return, LeftControl, RightControl }
 
     /// <summary>The host sets the tilt and the keys pressed in this frame.</summary>
     public static class Input
