@@ -45,7 +45,7 @@ public class GamePlayTests : GameTest
         Host.Hold("Back");
         Host.Wait(0.2f);
         float braking = Speed("Truck");
-        Assert.True(braking > 0f && braking < 4f);
+        Assert.InRange(braking, 0.1f, 3f);
         Host.Wait(1f);
         Assert.True(Speed("Truck") < 0f);
         Host.Release("Back");
@@ -53,7 +53,7 @@ public class GamePlayTests : GameTest
         Host.Hold("Forward");
         float backwards = Speed("Truck");
         Host.Wait(0.1f);
-        Assert.True(Speed("Truck") > backwards && Speed("Truck") < 0f);
+        Assert.InRange(Speed("Truck") - backwards, 1f, -backwards);
         Host.Key("Return");
         Host.Wait(0.02f);
         Assert.Equal(0f, Speed("Truck"), 1);
