@@ -122,8 +122,9 @@ public static class Host
         text.Append(' ', depth * 2).Append(t.name);
         if (t.GetComponent<Text>() is Text label) text.Append(" \"" + label.text + "\"");
         if (t.GetComponent<Slider>() is Slider slider) text.Append(" value " + slider.value.ToString("0.00"));
-        if (t.GetComponent<Image>()?.sprite is Sprite sprite) text.Append(" sprite " + sprite.name);
-        if (t.GetComponent<Image>() is Image image && image.fillAmount < 1f) text.Append(" fill " + image.fillAmount.ToString("0.00"));
+        Image image = t.GetComponent<Image>();
+        if (image?.sprite != null) text.Append(" sprite " + image.sprite.name);
+        if (image != null && image.fillAmount < 1f) text.Append(" fill " + image.fillAmount.ToString("0.00"));
         if (!t.localPosition.Equals(new Vector3())) text.Append(" at " + t.position);
         if (t.GetComponent<Camera>() is Camera camera && !camera.enabled) text.Append(" (camera off)");
         if (!t.localRotation.Equals(Quaternion.identity)) text.Append(" rotation " + t.rotation);

@@ -108,7 +108,7 @@ public static class Scenes
         camera.AddComponent<Camera>();
         camera.AddComponent<VehicleCameraController>();
         GameObject miniMap = Obj("MiniMap");
-        bl_MiniMap map = Add<bl_MiniMap>("MiniMapCamera", miniMap);
+        Add<bl_MiniMap>("MiniMapCamera", miniMap);
         VehicleManager vehicles = Add<VehicleManager>("VehicleManager", null);
 
         GamePlayUIManager ui = Add<GamePlayUIManager>("GamePlayUI", null);
