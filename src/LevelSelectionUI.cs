@@ -44,15 +44,12 @@ public class LevelSelectionUI : MonoBehaviour {
 	//Rewarded Video
 	private void SetRewardedVideobyIndex(int _index)
 	{
-		// At 10 or more all video buttons keep their previous state, since there are no further
-		// levels to unlock.
-		if (_index < 10) {
-			for (int i = 0; i < RewardedVideoButtons.Length; i++) {
-				if (_index == i) {
-					RewardedVideoButtons [i].gameObject.SetActive (true);
-				} else {
-					RewardedVideoButtons [i].gameObject.SetActive (false);
-				}
+		// At 10 or more no video button shows, since there are no further levels to unlock.
+		for (int i = 0; i < RewardedVideoButtons.Length; i++) {
+			if (_index == i) {
+				RewardedVideoButtons [i].gameObject.SetActive (true);
+			} else {
+				RewardedVideoButtons [i].gameObject.SetActive (false);
 			}
 		}
 	}
