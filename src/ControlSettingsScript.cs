@@ -23,7 +23,7 @@ public class ControlSettingsScript : MonoBehaviour {
 			Forward.gameObject.SetActive (false);
 			GearBox.gameObject.SetActive (false);
 			ForkLifterSlider.gameObject.SetActive (false);
-			Left.gameObject.gameObject.SetActive (false);
+			Left.gameObject.SetActive (false);
 			Right.gameObject.SetActive (false);
 			break;
 		// Vehicle 3 shows only the joystick.
@@ -33,7 +33,7 @@ public class ControlSettingsScript : MonoBehaviour {
 			Forward.gameObject.SetActive (false);
 			GearBox.gameObject.SetActive (false);
 			ForkLifterSlider.gameObject.SetActive (false);
-			Left.gameObject.gameObject.SetActive (false);
+			Left.gameObject.SetActive (false);
 			Right.gameObject.SetActive (false);
 			break;
 		}
