@@ -243,9 +243,8 @@ public class GamePlayUIManager : MonoBehaviour {
 	//Print Time Calculations
 	void PrintTime (Text _text, float _time)
 	{
-		int m;
 		// For example 125 seconds prints as "02 : 05".
-		m = ((int)(Mathf.Round (_time))) / 60;
+		int m = (int)Mathf.Round (_time) / 60;
 		_text.text = m.ToString ("00") + " : " + (Mathf.Round (_time) % 60).ToString ("00");
 	}
 
